@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using Zalvalor.DataManaging;
 
 #pragma warning disable 0168 // Disable warning variable is declared but never used
 namespace Zalvalor

@@ -4,7 +4,7 @@ using Zalvalor.Properties;
 using System;
 
 
-namespace Zalvalor
+namespace Zalvalor.DataManaging
 {
     class Export
     {

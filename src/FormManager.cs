@@ -572,18 +572,6 @@ namespace Zalvalor
                 }
 
 
-                // A BLANK logger gets the current form settings written on the worker's next pass
-                // without the user pressing Save. A serial number of 0 is reported as needing
-                // configuration.
-                if (DataLogger.SystemStatus == DeviceSystemStates.BLANK)
-                { 
-                    WriteSettings = true;
-                    if(DataLogger.SerialNumber == 0){
-                        serverResponses_lbl.Text = language.configure_iplug;
-                        deviceId_lbl.Text = "ID : " + language.unknown;
-                    }
-                 }
-
                 if (DataLogger.SystemStatus == DeviceSystemStates.READY){
                     serverResponses_lbl.Text = language.iplug_ready;
                 }
@@ -598,6 +586,18 @@ namespace Zalvalor
                         serverResponses_lbl.Text = language.please_connect;
                     }
                 }
+
+                // A BLANK logger gets the current form settings written on the worker's next pass
+                // without the user pressing Save. A serial number of 0 is reported as needing
+                // configuration.
+                if (DataLogger.SystemStatus == DeviceSystemStates.BLANK)
+                { 
+                    WriteSettings = true;
+                    if(DataLogger.SerialNumber == 0){
+                        serverResponses_lbl.Text = language.configure_iplug;
+                        deviceId_lbl.Text = "ID : " + language.unknown;
+                    }
+                 }
         
                 // enable or disable groups
                 groupTimeOption.Enabled = isDeviceAttached;

@@ -13,7 +13,7 @@ namespace Zalvalor
 {
     class Uploader
     {
-        private string UploadURL = "https://upload.example";
+        private string UploadURL = Zalvalor.Properties.Settings.Default.upload_url;
         NameValueCollection data = new NameValueCollection();
         Device device;
         Uri appUri;
