@@ -28,3 +28,6 @@ fi
 mono stubs/UploadServer/bin/Debug/net48/UploadServer.exe "$port" &
 sleep 1
 LD_PRELOAD="$WIN32_STUB" mono "$app/Zalvalor.exe"
+# Application.Restart (after a language change) starts the program anew: the stand-ins stay
+# while it runs.
+while pgrep -f "$app/Zalvalor.exe" > /dev/null; do sleep 1; done
