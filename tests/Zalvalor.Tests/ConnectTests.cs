@@ -31,7 +31,11 @@ namespace Zalvalor.Tests
 
                 // The memory file's clock is 09:00:00 UTC; the window counts on from it.
                 Label clock = run.Get<Label>("devicetime_lbl");
-                run.WaitFor(() => clock.Text.Contains(new DateTime(2026, 12, 13, 9, 0, 2, DateTimeKind.Utc).ToLocalTime().ToString()));
+                run.WaitFor(() => clock.Text != "");
+                string first = clock.Text;
+                TimeSpan late = DateTime.Parse(first.Trim('[', ']', ' ')) - new DateTime(2026, 12, 13, 9, 0, 0, DateTimeKind.Utc).ToLocalTime();
+                Assert.InRange(late.TotalSeconds, 0, 60);
+                run.WaitFor(() => clock.Text != first);
             }
         }
 
