@@ -63,6 +63,8 @@ namespace Zalvalor.Tests
                 ((RadioButton)Harness.Field(Harness.Field(window, "chartUserControl"), "rb_fahrenheit")).Checked = true;
 
                 Assert.Equal("42.58", grid.Rows[1].Cells[1].Value);
+                Assert.NotNull(grid.Rows[7].Cells[1].FormattedValue);
+                Assert.Equal(Color.Red, grid.Rows[7].Cells[1].Style.ForeColor);
                 Assert.Equal("Temperature: Min: 36.16° | Max:48.76°", Stats(window));
                 Assert.Equal(new double[] { 33, 37, 46, 50 }, chart.ChartAreas[0].AxisY.StripLines.Select(l => l.IntervalOffset));
                 Assert.Equal(42.58, chart.Series[0].Points[1], 2);
