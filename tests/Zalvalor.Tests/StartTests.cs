@@ -38,6 +38,8 @@ namespace Zalvalor.Tests
                 run.Open();
                 Harness.Click(run.Form, "quitToolStripMenuItem_Click");
                 Assert.Empty(Application.OpenForms);
+                // Takes the quit message that Exit posts, as Program.Main's loop does.
+                Application.DoEvents();
             }
         }
     }
