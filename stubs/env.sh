@@ -12,3 +12,6 @@ export WIN32_STUB="$stubs/bin/libwin32stub.so"
 export LD_LIBRARY_PATH="$stubs/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 export USB_HID_DIR="${USB_HID_DIR:-$(mktemp -d)}"
 export MONO_IOMAP=all
+# The worker thread shows a message box of its own; with the X input method on, that races the
+# main thread inside Xlib (XFilterEvent) and can crash Mono.
+export MONO_WINFORMS_XIM_STYLE=disabled

@@ -31,7 +31,9 @@ namespace Zalvalor.Tests
                 Assert.Equal(57, run.Get<NumericUpDown>("chart_hh").Value);
 
                 Harness.Click(run.Form, "send_labels_Click");
-                run.WaitFor(() => run.Messages.Contains("Settings saved successfully.") && run.Memory("note1") == "Vaccines");
+                run.AnswerWorkerMessage();
+                Assert.Equal(new[] { "Settings saved successfully." }, run.Messages);
+                run.WaitFor(() => run.Memory("note1") == "Vaccines");
 
                 Assert.Equal("14", run.Memory("alarm_hh"));
                 Assert.Equal("9", run.Memory("alarm_h"));

@@ -28,7 +28,6 @@ namespace Zalvalor.Tests
         public readonly List<string> Messages = new List<string>();
         public DialogResult Answer = DialogResult.OK;
         public Action<Form> OnDialog;
-        public Action<string> OnMessage;
         public FormManager Form;
         public string MemoryFile;
         Process logger;
@@ -96,13 +95,13 @@ namespace Zalvalor.Tests
             owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { owner, EventArgs.Empty });
         }
 
-        public void WaitFor(Func<bool> condition, int seconds = 30)
+        public void WaitFor(Func<bool> condition, bool pump = true)
         {
             Stopwatch clock = Stopwatch.StartNew();
             while (!condition())
             {
-                if (clock.Elapsed.TotalSeconds > seconds) throw new TimeoutException("condition not met; messages: " + string.Join(" | ", Messages));
-                Application.DoEvents();
+                if (clock.Elapsed.TotalSeconds > 30) throw new TimeoutException("condition not met; messages: " + string.Join(" | ", Messages));
+                if (pump) Application.DoEvents();
                 Thread.Sleep(10);
             }
         }
@@ -121,8 +120,7 @@ namespace Zalvalor.Tests
                 if (!form.Modal || !seen.Add(form)) continue;
                 if (form.GetType().Name == "MessageBoxForm")
                 {
-                    Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                    if (OnMessage != null) OnMessage(Messages.Last());
+                    Messages.Add(MessageText(form));
                     DialogResult answer = Answer;
                     form.BeginInvoke(new Action(() => form.DialogResult = answer));
                 }
@@ -131,6 +129,31 @@ namespace Zalvalor.Tests
                     OnDialog(form);
                 }
             }
+        }
+
+        /// <summary>
+        /// Answers the message box that the worker thread shows, waiting for it without pumping this
+        /// thread: Mono's text drawing (libgdiplus, pango) is not safe from two threads at once.
+        /// </summary>
+        public void AnswerWorkerMessage()
+        {
+            Form box = null;
+            WaitFor(() =>
+            {
+                try { box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"); }
+                catch (InvalidOperationException) { }
+                return box != null && box.Visible;
+            }, false);
+            seen.Add(box);
+            Messages.Add(MessageText(box));
+            box.Invoke(new Action(() => box.DialogResult = Answer));
+            // The worker clears the flag once the box has returned.
+            WaitFor(() => !(bool)Field(Form, "WriteSettings"), false);
+        }
+
+        static string MessageText(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
         }
 
         void Close()

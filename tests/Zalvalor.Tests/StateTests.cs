@@ -14,7 +14,13 @@ namespace Zalvalor.Tests
                 run.Open();
                 Label response = run.Get<Label>("serverResponses_lbl");
                 string shownWhileSaving = null;
-                run.OnMessage = message => shownWhileSaving = response.Text;
+                // Right after the tick that asks the worker to write the settings.
+                run.Get<Timer>("FormUpdateTimer").Tick += (sender, e) =>
+                {
+                    if (shownWhileSaving != null || !(bool)Harness.Field(run.Form, "WriteSettings")) return;
+                    shownWhileSaving = response.Text;
+                    run.AnswerWorkerMessage();
+                };
                 run.WaitFor(() => run.Memory("state") == "READY" && run.Messages.Count > 0);
 
                 Assert.Matches("^[0-9]{12}$", run.Memory("id"));
