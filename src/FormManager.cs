@@ -159,8 +159,8 @@ namespace Zalvalor
             try{
                 if( proxy_enabled ){
                     proxy = new WebProxy(proxy_host, proxy_port);
-                    proxy.Credentials = new NetworkCredential(proxy_user, proxy_pwd);
                     proxy.UseDefaultCredentials = false;
+                    proxy.Credentials = new NetworkCredential(proxy_user, proxy_pwd);
                     proxy.BypassProxyOnLocal = false;
                     webClient.Proxy = proxy;
                 }else{

@@ -60,7 +60,7 @@ namespace Zalvalor.Tests
             {
                 int port = Harness.FreePort(), proxyPort = Harness.FreePort();
                 string log = Path.Combine(run.Folder, "proxy.log"), config = Path.Combine(run.Folder, "proxy.conf");
-                File.WriteAllText(config, "Port " + proxyPort + "\nListen 127.0.0.1\nTimeout 30\nLogFile \"" + log + "\"\nLogLevel Connect\n");
+                File.WriteAllText(config, "Port " + proxyPort + "\nListen 127.0.0.1\nTimeout 30\nLogFile \"" + log + "\"\nLogLevel Connect\nBasicAuth ann secret\n");
                 Process proxy = Process.Start(new ProcessStartInfo("tinyproxy", "-d -c " + config) { UseShellExecute = false });
                 Settings.Default.proxy_host = "";
 
