@@ -299,19 +299,18 @@ namespace Zalvalor
             {
                 rowList.Clear();
                 rowList.Add(Device.UnixTimeStampToDateTime(this.device.Timestamp() + (i * this.device.SamplingTime)));
-                // With an invalid first reading only "N/A" is added, so Temp2 is skipped and any
-                // RH value slides into the Temp2 column.
+                // An invalid first reading is shown as "N/A"; Temp2 and RH keep their columns.
                 if (this.temperatureList[i] > -256) // Not Available if <= -256 
                 {
                     // The values are stored as text in two-decimal form, so CellFormatting has to
                     // parse them back.
                     rowList.Add(this.temperatureList[i].ToString("0.00")); // Account for floating calc errors
-                    if (this.device.hasSecondSensor) rowList.Add(this.temperature2List[i].ToString("0.00"));
                 }
                 else
                 {
                     rowList.Add(this.notAvailable);
                 }
+                if (this.device.hasSecondSensor) rowList.Add(this.temperature2List[i].ToString("0.00"));
                 if (this.device.hasHumidity())
                 {
                     rowList.Add(this.humidityList[i].ToString("0.00"));
@@ -373,9 +372,8 @@ namespace Zalvalor
                     return;
                 }
 
-                // rangeH alone gates both checks. A null rangeL compares as false, so the blue
-                // colour is never applied then.
-                if (this.rangeH != null)
+                // A null range compares as false, so only the alarms that are set colour a cell.
+                if (this.rangeH != null || this.rangeL != null)
                 {
                     if (Convert.ToDouble(value) > (double?)this.rangeH)
                     {

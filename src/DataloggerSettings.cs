@@ -181,9 +181,9 @@ namespace Zalvalor
             this.tempUm = (TempMU)(ByteBuffer[iFAHRENHEIT]);
             this.nopdf = (SByte)(ByteBuffer[iNOPDF]);
 
-            // The time zone offset is a count of minutes read as unsigned. For example bytes 0x5A
-            // 0x00 give 90 minutes.
-            UInt16 tzOffset = BitConverter.ToUInt16(ByteBuffer, iTZOFFSET);
+            // The time zone offset is a signed count of minutes. For example bytes 0x5A 0x00 give
+            // 90 minutes and 0xD4 0xFE give -300.
+            Int16 tzOffset = BitConverter.ToInt16(ByteBuffer, iTZOFFSET);
             this.TZOffset = new TimeSpan(0, tzOffset, 0);
         }
 
@@ -233,8 +233,8 @@ namespace Zalvalor
                 this.AlarmLL = OperationalSettings["alarm_ll"] == "" ? (int?)null : (int)Convert.ToInt16(OperationalSettings["alarm_ll"]);
                            
                     
-                this.CommentFirstRow = OperationalSettings["txt1"];
-                this.CommentSecondRow = OperationalSettings["txt2"];
+                this.CommentFirstRow = OperationalSettings["txt1"] ?? "";
+                this.CommentSecondRow = OperationalSettings["txt2"] ?? "";
                 this.StartDelay = Convert.ToUInt16(OperationalSettings["start_delay"]);
                 this.Multiuse = Convert.ToSByte(OperationalSettings["is_multiuse"]);
                 this.TempMU = (TempMU)Convert.ToSByte(OperationalSettings["temp_mu"]);
@@ -540,9 +540,9 @@ namespace Zalvalor
                 toBytes[iFAHRENHEIT] = BitConverter.GetBytes((SByte)(this.tempUm))[0];
                 toBytes[iNOPDF] = BitConverter.GetBytes(this.nopdf)[0];
 
-                // Whole minutes only, stored unsigned. For example 1 h 30 m is written as 90, that
+                // Whole minutes only, stored signed. For example 1 h 30 m is written as 90, that
                 // is bytes 0x5A 0x00.
-                UInt16 tzOffset = (ushort)this.TZOffset.TotalMinutes;
+                Int16 tzOffset = (short)this.TZOffset.TotalMinutes;
                 toBytes[iTZOFFSET] = BitConverter.GetBytes(tzOffset)[0];
                 toBytes[iTZOFFSET + 1] = BitConverter.GetBytes(tzOffset)[1];
 

@@ -101,6 +101,7 @@ namespace Zalvalor
 
                 hrTemperatures = null;
                 hrHumidities = null;
+                maxTemp = minTemp = maxRH = minRH = maxTemp2 = minTemp2 = null;
 
                 // Readings, records and min/max are only loaded while the logger is stopped;
                 // otherwise the human readable arrays stay null and Records keeps its earlier
@@ -170,9 +171,6 @@ namespace Zalvalor
                             if (this.Temp2_16bArray != null)
                             {
                                 hrTemperatures2[i] = GetHumanReadableTemperature(this.Temp2_16bArray[i]);
-                                // When a second sensor exists, the record's Temp is overwritten
-                                // with the second sensor value.
-                                r.Temp = hrTemperatures2[i];
                             }
                             if (Humidity16bArray != null)
                             {
@@ -216,12 +214,24 @@ namespace Zalvalor
                                 if (hrHumidities[i] < minRH || minRH == null) minRH = hrHumidities[i];
                             }
                         }
+
+                        if (this.Temp2_16bArray != null)
+                        {
+                            for (UInt16 i = 0; i < validMeasuresNum; i++)
+                            {
+                                if (hrTemperatures2[i] > maxTemp2 || maxTemp2 == null) maxTemp2 = hrTemperatures2[i];
+                                if (hrTemperatures2[i] < minTemp2 || minTemp2 == null) minTemp2 = hrTemperatures2[i];
+                            }
+                        }
                     }
                 }     
             }
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                // A logger that could not be read in full is reported as unknown, so no caller
+                // acts on its missing data.
+                systemStatus = DeviceSystemStates.UNKNOWN;
             }
         }
 

@@ -31,7 +31,8 @@ namespace Zalvalor
             ReadHandleToUSBDevice = ReadH;
 
             DeviceIdRaw = GETDeviceId();
-            if (DeviceId == null)
+            // Only a logger that answered with no id gets one; a failed read leaves the id alone.
+            if (DeviceIdRaw != null && DeviceId == null)
             {
                 if (!SETDeviceId())
                     throw new InvalidOperationException("Error setting DeviceID");
@@ -268,7 +269,7 @@ namespace Zalvalor
         {
             ClearEPBuffer(OUTBuffer);
 
-            OUTBuffer = Settings;
+            Array.Copy(Settings, OUTBuffer, Settings.Length);
             OUTBuffer[1] = CommandsCodes.WRITE_SETTINGS;
 
             return EP_Write(OUTBuffer);
@@ -279,7 +280,7 @@ namespace Zalvalor
 
             ClearEPBuffer(OUTBuffer);
 
-            OUTBuffer = LockSettings;
+            Array.Copy(LockSettings, OUTBuffer, LockSettings.Length);
             OUTBuffer[1] = CommandsCodes.WRITE_LOCK_SETTINGS;
 
             return EP_Write(OUTBuffer);

@@ -314,8 +314,13 @@ namespace Zalvalor
                     
                 }catch(Exception err){
                     Console.WriteLine(err.Message);
+                    // A failed write is shown and dropped, so it is not tried again on every pass.
+                    if(WriteSettings){
+                        WriteSettings = false;
+                        MessageBox.Show(err.Message);
+                    }
                     // Only a DEVICE_UNKNOWN error drops the attached state. Other exceptions are
-                    // written to the console and the loop simply retries.
+                    // written to the console and the loop goes on.
                     if(err.Message == "DEVICE_UNKNOWN"){
                         usbHandle.AttachedState = false;
                         refreshForm = false;
@@ -525,7 +530,8 @@ namespace Zalvalor
 
                 // A stopped logger that is not multi-use cannot be reconfigured, so every settings
                 // group and Save are locked.
-                if(DataLogger.SystemStatus == DeviceSystemStates.STOPPED && !DataLogger.isMultiuse()){
+                bool settingsLocked = DataLogger.SystemStatus == DeviceSystemStates.STOPPED && !DataLogger.isMultiuse();
+                if(settingsLocked){
                     groupSettings.Enabled = false;
                     groupDegree.Enabled = false;
                     groupDelay.Enabled = false;
@@ -599,12 +605,13 @@ namespace Zalvalor
                     }
                  }
         
-                // enable or disable groups
+                // enable or disable groups; the groups locked above for a stopped single-use
+                // logger stay locked.
                 groupTimeOption.Enabled = isDeviceAttached;
-                groupSettings.Enabled = isDeviceAttached;
-                groupDegree.Enabled = isDeviceAttached;
-                groupDelay.Enabled = isDeviceAttached;
-                groupAlarms.Enabled = isDeviceAttached;
+                groupSettings.Enabled = isDeviceAttached && !settingsLocked;
+                groupDegree.Enabled = isDeviceAttached && !settingsLocked;
+                groupDelay.Enabled = isDeviceAttached && !settingsLocked;
+                groupAlarms.Enabled = isDeviceAttached && !settingsLocked;
                 groupNotes.Enabled = isDeviceAttached;                 
 
                 if (DataLogger.SystemStatus == DeviceSystemStates.READY)

@@ -28,6 +28,7 @@ namespace Zalvalor
                     {
                         armed = false;
                         conflicting_application = app;
+                        mutex.Close();
                         break;
                     }
                     // As we don't want to keep the mutex name unavilable, if this application can't be only one, 

@@ -304,7 +304,7 @@ static void store_settings(const unsigned char *in)
     mem.start_delay = get16(in + 47);
     mem.multiuse = in[49];
     mem.fahrenheit = in[50];
-    mem.tz_offset = get16(in + 60);
+    mem.tz_offset = (int16_t)get16(in + 60);
     mem.state = READY;
 }
 

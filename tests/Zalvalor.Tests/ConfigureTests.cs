@@ -8,7 +8,7 @@ namespace Zalvalor.Tests
         [Fact]
         public void SavedSettingsLandInTheLoggerAndAreReadBack()
         {
-            using (Harness run = new Harness("ready"))
+            using (Harness run = new Harness("ready", "tz_offset = -60"))
             {
                 run.Open();
                 run.WaitForLogger();
@@ -44,12 +44,30 @@ namespace Zalvalor.Tests
                 Assert.Equal("F", run.Memory("unit"));
                 Assert.Equal("7855", run.Memory("measures"));
                 Assert.Equal("22", run.Memory("sampling"));
+                Assert.Equal("-60", run.Memory("tz_offset"));
 
                 // Read back: LL, which the logger had off, comes from the logger now.
                 run.WaitFor(() => run.Get<NumericUpDown>("chart_ll").Value == 30);
                 Assert.True(run.Get<CheckBox>("LLAlert_chk").Checked);
                 Assert.True(run.Get<RadioButton>("deg_radio_f").Checked);
                 Assert.Equal("Lot 7", run.Get<TextBox>("SecondRow_txtbx").Text);
+            }
+        }
+
+        [Fact]
+        public void AFailedSaveIsShownAndNotTriedAgain()
+        {
+            using (Harness run = new Harness("ready"))
+            {
+                run.Open();
+                run.WaitForLogger();
+                // The logger can no longer be written to.
+                run.Get<UsbHandle>("usbHandle").WriteHandleToUSBDevice.Close();
+
+                Harness.Click(run.Form, "send_labels_Click");
+                run.AnswerWorkerMessage();
+
+                Assert.NotEqual("Settings saved successfully.", Assert.Single(run.Messages));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -10,11 +11,12 @@ namespace Zalvalor.Tests
         [Fact]
         public void ReadyLoggerShowsItsIdentityStateSettingsAndRunningClock()
         {
-            using (Harness run = new Harness("ready"))
+            using (Harness run = new Harness("ready", "tz_offset = -60"))
             {
                 run.Open();
                 run.WaitForLogger();
 
+                Assert.Equal(TimeSpan.FromMinutes(-60), run.Get<Device>("DataLogger").TZOffset);
                 Assert.Equal("IPMT8", run.Get<Label>("StatusBox_lbl").Text);
                 Assert.Equal("ID : 250312094510", run.Get<Label>("deviceId_lbl").Text);
                 Assert.Equal("Serial number : 21004512", run.Get<Label>("serial_lbl").Text);
@@ -73,6 +75,13 @@ namespace Zalvalor.Tests
                 usb.Connect();
                 Assert.False(usb.AttachedState);
                 Assert.True(usb.AttachedButBroken);
+
+                // One that opens but doesn't answer: its id can't be read, and it is given none.
+                Directory.Delete(Path.Combine(hid, "hid#vid_1209&pid_5a4c#2"));
+                Process.Start(new ProcessStartInfo("ln", "-s /dev/null '" + Path.Combine(hid, "hid#vid_1209&pid_5a4c#3") + "'") { UseShellExecute = false }).WaitForExit();
+                usb.Connect();
+                Assert.True(usb.AttachedState);
+                Assert.Null(new FirmwareCommands(usb.WriteHandleToUSBDevice, usb.ReadHandleToUSBDevice).DeviceId);
             }
             using (Harness run = new Harness("ready"))
             {

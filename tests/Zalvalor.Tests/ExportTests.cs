@@ -8,11 +8,12 @@ namespace Zalvalor.Tests
     public class ExportTests
     {
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void StoppedLoggerIsExportedIntoAFolderPerSerialNumber(bool autoDownload)
+        [InlineData(true, "second_sensor = 0")]
+        [InlineData(false, "second_sensor = 0")]
+        [InlineData(false, "second_sensor = 1")]
+        public void StoppedLoggerIsExportedIntoAFolderPerSerialNumber(bool autoDownload, string change)
         {
-            using (Harness run = new Harness("stopped"))
+            using (Harness run = new Harness("stopped", change))
             {
                 Settings.Default.autodownload_enabled = autoDownload;
                 Settings.Default.autodownload_path = run.Folder;

@@ -86,6 +86,19 @@ namespace Zalvalor.Tests
         }
 
         [Fact]
+        public void SecondSensorKeepsItsColumnBesideAnInvalidReadingAndGetsStatsWithoutTheLoggers()
+        {
+            using (Harness run = new Harness("stopped", "second_sensor = 1", "stats = 0", "reading = -256 7.25"))
+            {
+                Measures window = OpenReadings(run);
+                DataGridViewRow row = Grid(window).Rows[0];
+
+                Assert.Equal(new object[] { "N/A", "7.25" }, new[] { row.Cells[1].Value, row.Cells[2].Value });
+                Assert.Equal("Temperature: Min: -256° | Max:9.31°| Min T2: 0° | Max T2:7.25°", Stats(window));
+            }
+        }
+
+        [Fact]
         public void DownloadCsvSavesTheReadingsWhereTheDialogSays()
         {
             using (Harness run = new Harness("stopped"))
